@@ -22,3 +22,16 @@ static class Play {
 		return GameObject.Find(name).GetComponent<T>();
 	}
 }
+
+static class Level {
+	public static GameObject Nail (float x, float y) {
+		return (GameObject)Object.Instantiate(Play.Get<CloudRain>("Cloud").Nail, new Vector3(x, y, 1), Quaternion.identity);
+	}
+
+	// Drops the three tools over the character, Box1 first.
+	public static void Shield () {
+		Game.Drag(160, 240, 640, 520, true);
+		Game.Drag(160, 360, 640, 480, true);
+		Game.Drag(160, 480, 640, 440, true);
+	}
+}

@@ -87,7 +87,7 @@ namespace UnityEngine {
 				var b = c.bounds;
 				if (Math.Abs(ray.origin.x - b.center.x) > b.size.x / 2 || Math.Abs(ray.origin.y - b.center.y) > b.size.y / 2) continue;
 				var near = b.center.z - b.size.z / 2 - ray.origin.z;
-				if (b.center.z + b.size.z / 2 < ray.origin.z || near > best) continue;
+				if (b.center.z + b.size.z / 2 < ray.origin.z || near >= best) continue;
 				best = Math.Max(near, 0);
 				hitInfo.collider = c;
 			}
