@@ -257,7 +257,7 @@ public class LevelSelection : MonoBehaviour
 			colTime +=Time.deltaTime*closingSpeed;
 			shutY1 = Mathf.Lerp( -11, -15, colTime); 
 			shutY2 = Mathf.Lerp( Sheight/2,404, colTime); 
-			if(shutY1 <= -10)
+			if(shutY1 <= -15)
 			{
 				colTime =0; 
 				colCount++;

@@ -370,9 +370,7 @@ public IEnumerator ShutterCollision () {
 			colTime+=Time.deltaTime*closingSpeed;
 			shutY1=Mathf.Lerp(-11,-15,colTime);
 			shutY2=Mathf.Lerp(Sheight/2,404,colTime);
-			// Case 3 moves from -11 toward -15, so the test against -10 is already true on its
-			// first step. This makes the small bounce last only one step.
-			if(shutY1<=-10){colTime=0;colCount++;}
+			if(shutY1<=-15){colTime=0;colCount++;}
 			break;
 		case 4:
 			colTime+=Time.deltaTime*closingSpeed;

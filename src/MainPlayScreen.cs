@@ -161,9 +161,7 @@ public class MainPlayScreen : MonoBehaviour {
 			colTime+=Time.deltaTime*closingSpeed;
 			shutY1 = Mathf.Lerp(-11,-15,colTime);
 			shutY2 = Mathf.Lerp(Sheight/2,404,colTime);
-			// Threshold -10 is already passed at the start (-11), so this stage advances after a
-			// single frame.
-			if (shutY1 <= -10){
+			if (shutY1 <= -15){
 				colTime = 0;
 				colCount += 1;
 			}

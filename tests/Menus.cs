@@ -29,6 +29,23 @@ public class Menus {
 	}
 
 	[Fact]
+	public void ShutterEasesThroughItsSmallBounce () {
+		Game.Start("MainMenu");
+		Game.Wait(1.5f);
+		Game.Tap(640, 400);
+		var screen = Play.Get<MainPlayScreen>("Play");
+		var stages = new System.Collections.Generic.List<(int stage, float y)>();
+		while (screen.colCount < 5) {
+			var stage = screen.colCount;
+			Host.Frame();
+			stages.Add((stage, screen.shutY1));
+		}
+		Assert.True(stages.Count(s => s.stage == 3) > 1);
+		for (int i = 1; i < stages.Count; i++)
+			if (stages[i].stage >= 3) Assert.InRange(System.Math.Abs(stages[i].y - stages[i - 1].y), 0, 1);
+	}
+
+	[Fact]
 	public void QuitDialogStopsThePlayButtonAndQuits () {
 		Game.Start("MainMenu");
 		Game.Key(KeyCode.Escape);
