@@ -59,7 +59,7 @@ namespace UnityEngine {
 			buildScene?.Invoke(level);
 		}
 
-		public static void Print (string text) {
+		internal static void Print (string text) {
 			var line = Time.time.ToString("0.00") + "  " + text;
 			Console.WriteLine(line);
 			log.Add(line);

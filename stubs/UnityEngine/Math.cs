@@ -75,12 +75,12 @@ namespace UnityEngine {
 		}
 	}
 
-	// Only translation and scale: what the GUI uses.
+	// Only the scale: what the GUI uses.
 	public struct Matrix4x4 {
-		internal Vector3 position, scale;
+		internal Vector3 scale;
 
 		public static Matrix4x4 TRS (Vector3 pos, Quaternion q, Vector3 s) {
-			return new Matrix4x4 { position = pos, scale = s };
+			return new Matrix4x4 { scale = s };
 		}
 	}
 
@@ -109,9 +109,7 @@ namespace UnityEngine {
 	}
 
 	public struct Color {
-		public float r, g, b, a;
-
-		public static Color black { get { return new Color { a = 1 }; } }
+		public static Color black { get { return new Color(); } }
 	}
 
 	public static class Mathf {
