@@ -18,31 +18,32 @@ namespace UnityEngine {
 		public static int depth;
 		public static Vector2? click;
 		public static readonly List<Drawn> drawn = new List<Drawn>();
-		static readonly Stack<Rect> groups = new Stack<Rect>();
-		static readonly Stack<Rect> clips = new Stack<Rect>();
+		// Each open group: its area on the GUI and the part of it that shows.
+		static readonly Stack<(Rect area, Rect clip)> groups = new Stack<(Rect, Rect)>();
 
 		internal static void Begin () {
 			matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(1, 1, 1));
 			groups.Clear();
-			clips.Clear();
-			groups.Push(new Rect());
-			clips.Push(new Rect(-1e6f, -1e6f, 2e6f, 2e6f));
+			groups.Push((new Rect(), new Rect(-1e6f, -1e6f, 2e6f, 2e6f)));
 		}
 
 		public static void BeginGroup (Rect position) {
-			var area = new Rect(groups.Peek().x + position.x, groups.Peek().y + position.y, position.width, position.height);
-			clips.Push(area.Intersect(clips.Peek()));
-			groups.Push(area);
+			var area = Inside(position);
+			groups.Push((area, area.Intersect(groups.Peek().clip)));
 		}
 
 		public static void EndGroup () {
 			groups.Pop();
-			clips.Pop();
+		}
+
+		static Rect Inside (Rect position) {
+			var group = groups.Peek().area;
+			return new Rect(group.x + position.x, group.y + position.y, position.width, position.height);
 		}
 
 		// Records what shows of a rectangle on the screen; null where it is clipped away.
 		static Drawn Record (string kind, string name, string text, Rect position) {
-			var r = new Rect(groups.Peek().x + position.x, groups.Peek().y + position.y, position.width, position.height).Intersect(clips.Peek());
+			var r = Inside(position).Intersect(groups.Peek().clip);
 			var s = matrix.scale;
 			r = new Rect(r.x * s.x, r.y * s.y, r.width * s.x, r.height * s.y).Intersect(new Rect(0, 0, Screen.width, Screen.height));
 			if (r.width <= 0 || r.height <= 0) return null;

@@ -93,7 +93,7 @@ namespace UnityEngine {
 				Advance(r);
 			}
 			GUI.drawn.Clear();
-			foreach (var b in behaviours.Where(b => b.enabled && b.started && !b.destroyed)) {
+			foreach (var b in behaviours.Where(Running)) {
 				GUI.Begin();
 				Call(b, "OnGUI");
 			}
@@ -111,7 +111,11 @@ namespace UnityEngine {
 		}
 
 		static void Each (List<MonoBehaviour> behaviours, string method) {
-			foreach (var b in behaviours.Where(b => b.enabled && b.started && !b.destroyed)) Call(b, method);
+			foreach (var b in behaviours.Where(Running)) Call(b, method);
+		}
+
+		static bool Running (MonoBehaviour b) {
+			return b.enabled && b.started && !b.destroyed;
 		}
 
 		internal static void StartCoroutine (MonoBehaviour owner, IEnumerator body) {

@@ -140,6 +140,8 @@ namespace UnityEngine {
 
 		public Vector3 localPosition { get { return position; } set { position = value; } }
 		public Quaternion localRotation { get { return rotation; } set { rotation = value; } }
+		// The box of a renderer or collider: centred on the position, size localScale.
+		internal Bounds box { get { return new Bounds(position, localScale); } }
 
 		public void Rotate (float xAngle, float yAngle, float zAngle, Space relativeTo) {
 			rotation = Quaternion.AngleAxis(yAngle, new Vector3(0, 1, 0)) * Quaternion.AngleAxis(xAngle, new Vector3(1, 0, 0))

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not Unity's code): renderers, colliders, rigidbodies, the camera,
-// raycasts and a plain physics step. Every box is centred on its position with size localScale.
+// raycasts and a plain physics step.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,13 +16,13 @@ namespace UnityEngine {
 	public class Renderer : Component {
 		public Material material = new Material();
 
-		public Bounds bounds { get { return new Bounds(transform.position, transform.localScale); } }
+		public Bounds bounds { get { return transform.box; } }
 	}
 
 	public class Collider : Component {
 		public bool isTrigger;
 
-		internal Bounds bounds { get { return new Bounds(transform.position, transform.localScale); } }
+		internal Bounds bounds { get { return transform.box; } }
 	}
 
 	public class Collision {
