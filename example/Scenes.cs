@@ -75,6 +75,14 @@ public static class Scenes {
 		return nail;
 	}
 
+	// The tool's prefab for Resources.Load("Prefab/Box") and the like: a copy outside the scene.
+	static void ToolPrefab (GameObject tool) {
+		var prefab = (GameObject)Object.Instantiate(tool, tool.transform.position, tool.transform.rotation);
+		prefab.name = tool.name.Substring(0, 3);
+		Host.objects.Remove(prefab);
+		Resources.loaded["Prefab/" + prefab.name] = prefab;
+	}
+
 	static void Level () {
 		var camera = Camera();
 		camera.AddComponent<MainMenu>().guiSkin = Skin("Pause", "Next", "Retry", "Restart", "Menu", "Resume", "Levels", "ComingSoon", "Score", "Total", "LableText");
@@ -88,8 +96,9 @@ public static class Scenes {
 		box.AddComponent<Box>();
 		box.AddComponent<AudioSource>();
 		box.AddComponent<CollisionSounds>().Source = Clip("BoxHit", 0.5f);
-		Tool("Rim1", -12, 1, 3, 1, "TRim").AddComponent<Rim>();
-		Tool("Drum1", -12, -2, 2, 2, "TDrum");
+		var rim = Tool("Rim1", -12, 1, 3, 1, "TRim");
+		rim.AddComponent<Rim>();
+		foreach (var tool in new[] { box, rim, Tool("Drum1", -12, -2, 2, 2, "TDrum") }) ToolPrefab(tool);
 
 		var cloud = Place(new GameObject("Cloud"), -24, 9, 1, 4, 1);
 		cloud.AddComponent<AudioSource>();

@@ -11,10 +11,10 @@ public class Box : MonoBehaviour
 
   public virtual void FixedUpdate()
   {
-    Quaternion rotation = this.gameObject.transform.localRotation;
-    // Reapplied every physics step so the z component of the local rotation stays pinned at 180.
+    Vector3 rotation = this.gameObject.transform.localEulerAngles;
+    // Reapplied every physics step so the local z angle stays pinned at 180 degrees.
     rotation.z = 180;
-    this.gameObject.transform.localRotation = rotation;
+    this.gameObject.transform.localEulerAngles = rotation;
   }
 
   public virtual void OnCollisionEnter()

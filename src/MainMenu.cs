@@ -117,9 +117,9 @@ public void OnGUI () {
 	if(!YouLose && !YouWin){
 	if(Score>0){
 	// The score drains by 4 points per second of scaled time, so a pause with timeScale 0 freezes
-	// it. Starting from 1000, it reaches zero after 250 seconds. The drain runs inside OnGUI,
-	// which is called more than once per frame, so it can fall faster than that rate.
-	Score-=Time.deltaTime*4;
+	// it. Starting from 1000, it reaches zero after 250 seconds. OnGUI is called more than once per
+	// frame, so the drain runs only for the repaint event.
+	if(Event.current.type==EventType.Repaint) Score-=Time.deltaTime*4;
 	score=Score.ToString("0000");
 	}
 	else score="0000";

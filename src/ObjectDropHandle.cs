@@ -60,7 +60,7 @@ public class ObjectDropHandle : MonoBehaviour {
 					else if (boxName.Equals("Dru")){obj = GameObject.Find(hit.collider.gameObject.name);}
 				}
 				// Dropped tools are renamed "Drop", which freezes them against further dragging.
-				if (!obj.name.Equals("Drop")){
+				if (obj != null && !obj.name.Equals("Drop")){
 					if(touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Moved){
 						var objCam = Camera.main.transform.InverseTransformPoint(0,0,0);
 						var worldMouse = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x,touch.position.y,objCam.z));

@@ -9,10 +9,10 @@ public class ObjectDropHandle1 : MonoBehaviour {
 		count = 3;
 	}
 	/// <summary>
-	/// Mouse drag: the hit object follows the cursor, clamped at y = -1.
+	/// Mouse drag: the hit object follows the cursor, clamped at y = -1, and is replaced on release.
 	/// </summary>
 	void Update () {
-		if(Input.GetMouseButton(0)) {
+		if(Input.GetMouseButton(0) || Input.GetMouseButtonUp(0)) {
 			var ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			var hit = new RaycastHit();
 			if (Physics.Raycast(ray, out hit, 100))
@@ -28,6 +28,7 @@ public class ObjectDropHandle1 : MonoBehaviour {
 				{			
 					// Replaces the dragged object with a fresh prefab named by the first three
 					// letters of its name, at z = 1.
+					obj = hit.collider.gameObject;
 					var orgObj = Resources.Load ("Prefab/" + hit.collider.gameObject.name.Substring(0,3)) as GameObject;
 					Instantiate (orgObj, new Vector3 (obj.transform.position.x, obj.transform.position.y, 1), Quaternion.identity);
 					Destroy(obj);       

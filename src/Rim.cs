@@ -5,21 +5,21 @@ public class Rim : MonoBehaviour {
 	void Start () {
 	}
 	/// <summary>
-	/// Forces quaternion components each physics step: local x set to 90, world y and z set to 0,
+	/// Forces the rotation each physics step: local x angle set to 90, world y and z angles set to 0,
 	/// in that order.
 	/// </summary>
 	void FixedUpdate () {
 		int angle = 90;
-		Quaternion localRot = gameObject.transform.localRotation;
+		Vector3 localRot = gameObject.transform.localEulerAngles;
 		localRot.x = angle;
-		gameObject.transform.localRotation = localRot;
+		gameObject.transform.localEulerAngles = localRot;
 		var rot = 0;
-		Quaternion worldRot = gameObject.transform.rotation;
+		Vector3 worldRot = gameObject.transform.eulerAngles;
 		worldRot.y = rot;
-		gameObject.transform.rotation = worldRot;
+		gameObject.transform.eulerAngles = worldRot;
 		var rot1 = 0;
-		worldRot = gameObject.transform.rotation;
+		worldRot = gameObject.transform.eulerAngles;
 		worldRot.z = rot1;
-		gameObject.transform.rotation = worldRot;
+		gameObject.transform.eulerAngles = worldRot;
 	}
 }

@@ -80,7 +80,7 @@ public class SettingButtons : MonoBehaviour {
 		
 		GUI.DrawTexture(new Rect(Swidth/2-pic1.width, Sheight/2-pic1.height, pic1.width, pic1.height), pic1);
 		GUI.DrawTexture(new Rect(Swidth/2         , Sheight/2-pic2.height, pic2.width, pic2.height), pic2);
-		GUI.DrawTexture(new Rect(Swidth/2-pic1.width/2         , Sheight/2                   , pic2.width, pic2.height), pic3);
+		GUI.DrawTexture(new Rect(Swidth/2-pic1.width/2         , Sheight/2                   , pic3.width, pic3.height), pic3);
 		
 		if(GUI.Button(new Rect(0, 0, Swidth, Sheight), "", guiSkin.button))
 			help_bool = false;
@@ -146,7 +146,7 @@ public class SettingButtons : MonoBehaviour {
 		
 		// The spin stops once animRotation passes 4, leaving the buttons at a fixed angle; opening
 		// the menu resets it to 0.
-		if(animRotation <= 4)
+		if(animRotation <= 4 && Event.current.type == EventType.Repaint)
 			animRotation += Time.deltaTime * 3;
 			
 		// Only indices 0 to 3 draw a button; the rest of the twelve slots are just positions on
@@ -216,8 +216,10 @@ public class SettingButtons : MonoBehaviour {
 	public virtual Vector2 AnimOpen (float width, float height) {
 		Vector2 vec2 = new Vector2();
 		// animTime is not clamped; Lerp clamps its factor to 1, so at speed 2.5 the menu is fully
-		// open after 0.4 seconds and stays there.
-		animTime += Time.deltaTime*animSpeed;
+		// open after 0.4 seconds and stays there. It grows only on the repaint event, one of the
+		// several OnGUI calls of a frame.
+		if(Event.current.type == EventType.Repaint)
+			animTime += Time.deltaTime*animSpeed;
 		vec2.x = Mathf.Lerp(0f, width, animTime);
 		vec2.y = Mathf.Lerp(0f, height, animTime);
 		
@@ -226,7 +228,8 @@ public class SettingButtons : MonoBehaviour {
 	
 	public virtual Vector2 AnimClose (float width, float height) {
 		Vector2 vec2 = new Vector2();
-		animTime += Time.deltaTime*animSpeed;
+		if(Event.current.type == EventType.Repaint)
+			animTime += Time.deltaTime*animSpeed;
 		vec2.x = Mathf.Lerp(width, 0f, animTime);
 		vec2.y = Mathf.Lerp(height, 0 , animTime);
 		

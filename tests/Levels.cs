@@ -7,6 +7,8 @@ public class Levels {
 	[Fact]
 	public void ToolsAreDraggedAndDroppedClearOfTheWallsAndTheLastDropStartsTheRain () {
 		Game.Start("Level01");
+		Game.Drag(640, 640, 700, 640, true);
+		Assert.Equal(0, Play.Logged("NullReferenceException: Object reference not set to an instance of an object."));
 		var box = GameObject.Find("Box1");
 		Game.Drag(160, 240, 360, 440, true);
 		Assert.Equal("Tools/XBox", box.renderer.material.mainTexture.name);
@@ -31,10 +33,11 @@ public class Levels {
 	}
 
 	[Fact]
-	public void TheMouseDragsWhatIsUnderItNoLowerThanMinusOne () {
+	public void TheMouseDragsWhatIsUnderItNoLowerThanMinusOneAndReplacesItOnRelease () {
 		Game.Start("Level01");
 		Game.Drag(160, 240, 400, 450, false);
-		var p = GameObject.Find("Box1").transform.position;
+		Assert.Null(GameObject.Find("Box1"));
+		var p = GameObject.Find("Box(Clone)").transform.position;
 		Assert.Equal(-6, p.x, 3);
 		Assert.Equal(-1, p.y);
 	}
@@ -126,8 +129,9 @@ public class Levels {
 		box.rotation = Quaternion.identity;
 		rim.rotation = new Quaternion(0.1f, 0.2f, 0.3f, 0.9f);
 		Host.Frame();
-		Assert.Equal(180, box.rotation.z);
-		Assert.Equal(new Quaternion(90, 0, 0, 0.9f), rim.rotation);
+		Assert.Equal(1, box.rotation.z, 3);
+		Assert.Equal(new Vector3(90, 0, 0), rim.eulerAngles);
+		Assert.Equal(Math.Sqrt(0.5), rim.rotation.w, 3);
 		var swing = GameObject.Find("Swing").transform;
 		var pipe = GameObject.Find("PipeFall").transform;
 		Game.Wait(1);

@@ -207,7 +207,9 @@ public class Menus {
 		Game.Start("MainMenu");
 		Play.Press("SettingButton");
 		Assert.Equal(1, Play.Logged("play Sounds/help_menu vol 1"));
-		Game.Wait(1.5f);
+		Game.Wait(0.3f);
+		Assert.InRange(Play.Gui("SettingsButton/slide_menu").rect.height, 300, 350);
+		Game.Wait(1.2f);
 		Play.Press("AudioOn");
 		Assert.Equal(0, PlayerPrefs.GetFloat("Audio", 1));
 		Play.Press("AudioOff");

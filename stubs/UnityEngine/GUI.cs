@@ -13,6 +13,14 @@ namespace UnityEngine {
 		}
 	}
 
+	public enum EventType { Layout, Repaint }
+
+	// The event that OnGUI is called for.
+	public class Event {
+		public static Event current;
+		public EventType type;
+	}
+
 	public static class GUI {
 		public static Matrix4x4 matrix;
 		public static int depth;

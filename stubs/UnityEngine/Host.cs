@@ -66,7 +66,7 @@ namespace UnityEngine {
 		}
 
 		// One frame, in Unity's order: Start, mouse down, FixedUpdate and physics, Update,
-		// coroutines, OnGUI, then what waits for the end of the frame.
+		// coroutines, OnGUI for a layout and a repaint event, then what waits for the end of the frame.
 		public static void Frame () {
 			frame++;
 			Time.deltaTime = step * Time.timeScale;
@@ -92,10 +92,13 @@ namespace UnityEngine {
 				routines.Remove(r);
 				Advance(r);
 			}
-			GUI.drawn.Clear();
-			foreach (var b in behaviours.Where(Running)) {
-				GUI.Begin();
-				Call(b, "OnGUI");
+			foreach (var type in new[] { EventType.Layout, EventType.Repaint }) {
+				Event.current = new Event { type = type };
+				GUI.drawn.Clear();
+				foreach (var b in behaviours.Where(Running)) {
+					GUI.Begin();
+					Call(b, "OnGUI");
+				}
 			}
 			GUI.click = null;
 			foreach (var o in destroyQueue.OfType<GameObject>()) {
@@ -249,7 +252,8 @@ namespace UnityEngine {
 	// Loads Resources/PATH.png as a Texture (size from its header) and Resources/PATH.wav as an
 	// AudioClip (length from its header); anything else is null.
 	public static class Resources {
-		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+		// The host program adds the prefabs here.
+		public static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
 		public static Object Load (string path) {
 			Object asset;

@@ -62,6 +62,27 @@ namespace UnityEngine {
 			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(half));
 		}
 
+		// Turns about z, then x, then y, as Unity does.
+		internal static Quaternion Euler (float x, float y, float z) {
+			return AngleAxis(y, new Vector3(0, 1, 0)) * AngleAxis(x, new Vector3(1, 0, 0)) * AngleAxis(z, new Vector3(0, 0, 1));
+		}
+
+		// The angles that Euler turns back into this rotation, each 0 to 360; at x = 90 or 270, z is 0.
+		internal Vector3 eulerAngles {
+			get {
+				double sinX = 2 * (w * x - y * z);
+				if (Math.Abs(sinX) > 0.99999)
+					return new Vector3(Degrees(Math.Asin(Math.Sign(sinX))), Degrees(Math.Atan2(2 * (w * y - x * z), 1 - 2 * (y * y + z * z))), 0);
+				return new Vector3(Degrees(Math.Asin(sinX)), Degrees(Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y))),
+					Degrees(Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z))));
+			}
+		}
+
+		static float Degrees (double radians) {
+			var degrees = (float)(radians * 180 / Math.PI);
+			return degrees < 0 ? degrees + 360 : degrees;
+		}
+
 		public static Quaternion operator * (Quaternion a, Quaternion b) {
 			return new Quaternion(
 				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,

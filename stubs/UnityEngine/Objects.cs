@@ -101,7 +101,7 @@ namespace UnityEngine {
 		public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
 		public GUIText guiText { get { return gameObject.GetComponent<GUIText>(); } }
 
-		internal Component Copy () {
+		internal virtual Component Copy () {
 			return (Component)MemberwiseClone();
 		}
 	}
@@ -140,12 +140,13 @@ namespace UnityEngine {
 
 		public Vector3 localPosition { get { return position; } set { position = value; } }
 		public Quaternion localRotation { get { return rotation; } set { rotation = value; } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value.x, value.y, value.z); } }
+		public Vector3 localEulerAngles { get { return eulerAngles; } set { eulerAngles = value; } }
 		// The box of a renderer or collider: centred on the position, size localScale.
 		internal Bounds box { get { return new Bounds(position, localScale); } }
 
 		public void Rotate (float xAngle, float yAngle, float zAngle, Space relativeTo) {
-			rotation = Quaternion.AngleAxis(yAngle, new Vector3(0, 1, 0)) * Quaternion.AngleAxis(xAngle, new Vector3(1, 0, 0))
-				* Quaternion.AngleAxis(zAngle, new Vector3(0, 0, 1)) * rotation;
+			rotation = Quaternion.Euler(xAngle, yAngle, zAngle) * rotation;
 		}
 
 		public Vector3 InverseTransformPoint (float x, float y, float z) {

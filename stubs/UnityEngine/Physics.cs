@@ -17,6 +17,13 @@ namespace UnityEngine {
 		public Material material = new Material();
 
 		public Bounds bounds { get { return transform.box; } }
+
+		// Each copy gets its own material, as renderer.material gives in Unity.
+		internal override Component Copy () {
+			var copy = (Renderer)base.Copy();
+			copy.material = new Material { mainTexture = material.mainTexture };
+			return copy;
+		}
 	}
 
 	public class Collider : Component {
