@@ -83,7 +83,7 @@ public class CloudRain : MonoBehaviour
   /// </summary>
   public static IEnumerator Rain(int Delay)
   {
-    yield return new WaitForSeconds((float)Delay);
+    yield return new WaitForSeconds(Delay);
     initPosX = -24;
     boolRain = true;
   }

@@ -13,7 +13,7 @@ public class Eyes : MonoBehaviour
     // This needs an object named "Cloud" in the scene.
     this.obj = GameObject.Find("Cloud");
     // The resting local position is captured once and used as the centre the eyes are held near.
-    this.cntr = new Vector3(this.gameObject.transform.localPosition.x, this.gameObject.transform.localPosition.y, this.gameObject.transform.localPosition.z);
+    this.cntr = this.gameObject.transform.localPosition;
     this.Radius = 0.08f;
   }
 

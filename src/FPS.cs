@@ -35,7 +35,7 @@ public class FPS : MonoBehaviour
     if (this.timeleft > 0)
       return;
     // The average is shown and the counters reset once every updateInterval (0.5 s).
-    this.guiText.text = string.Empty + (this.accum / (float)this.frames).ToString("f2");
+    this.guiText.text = (this.accum / this.frames).ToString("f2");
     this.timeleft = this.updateInterval;
     this.accum = 0.0f;
     this.frames = 0;

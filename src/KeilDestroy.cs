@@ -18,7 +18,7 @@ public class KeilDestroy : MonoBehaviour
   public virtual IEnumerator DestroyKeil()
   {
     // Each piece of debris removes itself 5 seconds after Start.
-    yield return new WaitForSeconds((float)5);
+    yield return new WaitForSeconds(5);
     UnityEngine.Object.Destroy(this.gameObject);
   }
 

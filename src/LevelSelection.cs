@@ -537,9 +537,7 @@ public class LevelSelection : MonoBehaviour
 
 	public static void AutoResize(int screenWidth,int screenHeight)
 	{
-		// Going through string parsing gives the same float as a direct cast, for example
-		// 1920/1280 = 1.5.
-		Vector2 ResizeRatio = new Vector2(Screen.width/float.Parse(screenWidth.ToString()),Screen.height/float.Parse(screenHeight.ToString()));
+		Vector2 ResizeRatio = new Vector2(Screen.width/(float)screenWidth,Screen.height/(float)screenHeight);
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero,Quaternion.identity,new Vector3(ResizeRatio.x, ResizeRatio.y, 1));
 	}
 

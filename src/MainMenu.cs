@@ -57,7 +57,7 @@ public void Update () {
 		shutY2=Mathf.Lerp(Sheight/2,800,animTime);
 	}else StartCoroutine(ShutterCollision());
 	
-	var BgMusic=GameObject.Find("BgMusicGamePlay") as GameObject;
+	var BgMusic=GameObject.Find("BgMusicGamePlay");
 	// This assumes a GameObject named "BgMusicGamePlay" is present; the music volume defaults to
 	// 0.33 when no value has been saved.
 	BgMusic.audio.volume=PlayerPrefs.GetFloat("Music",0.33f);

@@ -96,7 +96,7 @@ public class MainPlayScreen : MonoBehaviour {
 	}
 	
 	public static void AutoResize(int screenWidth, int screenHeight){
-		Vector2 ratio = new Vector2((float)Screen.width/(float)screenWidth ,(float)Screen.height/(float)screenHeight);
+		Vector2 ratio = new Vector2(Screen.width/(float)screenWidth ,Screen.height/(float)screenHeight);
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(ratio.x,ratio.y, 1.0f));
 	}
 	/// <summary>
