@@ -80,9 +80,8 @@ public class ObjectDropHandle : MonoBehaviour {
 							obj.AddComponent("Rigidbody");
 							obj.rigidbody.mass = 4;
 							obj.rigidbody.constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
-							var z = 1;
 							var dropPos = obj.transform.position;
-							dropPos.z = z;
+							dropPos.z = 1;
 							obj.transform.position = dropPos;
 							obj.rigidbody.collider.isTrigger = false;
 							

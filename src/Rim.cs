@@ -9,17 +9,14 @@ public class Rim : MonoBehaviour {
 	/// in that order.
 	/// </summary>
 	void FixedUpdate () {
-		int angle = 90;
 		Vector3 localRot = gameObject.transform.localEulerAngles;
-		localRot.x = angle;
+		localRot.x = 90;
 		gameObject.transform.localEulerAngles = localRot;
-		var rot = 0;
 		Vector3 worldRot = gameObject.transform.eulerAngles;
-		worldRot.y = rot;
+		worldRot.y = 0;
 		gameObject.transform.eulerAngles = worldRot;
-		var rot1 = 0;
 		worldRot = gameObject.transform.eulerAngles;
-		worldRot.z = rot1;
+		worldRot.z = 0;
 		gameObject.transform.eulerAngles = worldRot;
 	}
 }
