@@ -12,7 +12,7 @@ public class CharacterHit : MonoBehaviour
   public virtual void Update()
   {
     // Falling below y = -13 counts as a loss, the same as a nail hit.
-    if (!(this.gameObject.transform.position.y >= -13))
+    if (this.gameObject.transform.position.y < -13)
       MainMenu.YouLose = true;
     if (CloudRain.boolRain)
     {

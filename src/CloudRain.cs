@@ -48,7 +48,7 @@ public class CloudRain : MonoBehaviour
       // The counter starts at 1 and drops by speed (8) per second, so a pair of nails spawns about
       // every 0.125 s.
       this.particles -= Time.deltaTime * this.speed;
-      if (!(this.particles >= 0))
+      if (this.particles < 0)
       {
         // Level14 drops NailLight instead of Nail. Both spawn 0.3 above the cloud and 1 unit apart
         // in x.
@@ -69,7 +69,7 @@ public class CloudRain : MonoBehaviour
     }
     // This runs every frame, raining or not. Once the cloud passes x = 24 the rain stops, and it
     // is a win unless a loss was already set.
-    if (!(this.gameObject.transform.position.x <= 24))
+    if (this.gameObject.transform.position.x > 24)
     {
       boolRain = false;
       if (!MainMenu.YouLose)

@@ -21,9 +21,9 @@ public class Eyes : MonoBehaviour
   {
     // The eyes follow the cloud only while its x is strictly between -23 and 23. Otherwise they
     // return to the centre.
-    if (!(this.obj.transform.position.x <= -23))
+    if (this.obj.transform.position.x > -23)
     {
-      if (!(this.obj.transform.position.x >= 23))
+      if (this.obj.transform.position.x < 23)
       {
         this.SetLocalX(this.obj.transform.position.x);
         this.SetLocalY(this.obj.transform.position.y);
@@ -31,7 +31,7 @@ public class Eyes : MonoBehaviour
         float distance = Vector2.Distance(new Vector2(this.gameObject.transform.localPosition.x, this.gameObject.transform.localPosition.y), new Vector2(this.cntr.x, this.cntr.y));
         // An eye that moves farther than Radius (0.08) from the centre is pulled back onto that
         // radius along the direction to the cloud.
-        if (!(distance <= this.Radius))
+        if (distance > this.Radius)
         {
           Vector3 normal = direction.normalized;
           this.SetLocalX(normal.x * this.Radius + this.cntr.x);
