@@ -24,11 +24,11 @@ public class CharacterHit : MonoBehaviour
     }
   }
 
-  public virtual void OnCollisionEnter(Collision collider)
+  public virtual void OnCollisionEnter(Collision collision)
   {
-    Debug.Log(collider.collider.name.Substring(0, 3));
+    Debug.Log(collision.collider.name.Substring(0, 3));
     // Any collider whose name starts with "Nai" counts as a nail hit.
-    if (collider.collider.name.Substring(0, 3).Equals("Nai"))
+    if (collision.collider.name.Substring(0, 3).Equals("Nai"))
       MainMenu.YouLose = true;
   }
 

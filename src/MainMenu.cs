@@ -138,7 +138,7 @@ public void SaveScore () {
 	// Scene names are expected as "Level" followed by two digits, e.g. "Level07" gives 7 and
 	// "Level12" gives 12; any other loaded scene name makes the parse or substring throw.
 	var level_No=int.Parse(LevelName.Substring(5,2));
-	int temp=0;
+	int totalScore=0;
 	int prevScore=0;
 	
 	// Levels below 10 get a zero pad so the keys match the two-digit scene names, e.g. level 5
@@ -155,8 +155,8 @@ public void SaveScore () {
 		// so replaying a level replaces its share of the total instead of adding to it. Example:
 		// total 2500, old 700, new 900 gives 2500-700+900 = 2700.
 		prevScore=PlayerPrefs.GetInt(level_Data,0);
-		temp=PlayerPrefs.GetInt("TotalScore",0);
-		PlayerPrefs.SetInt("TotalScore",temp-prevScore);
+		totalScore=PlayerPrefs.GetInt("TotalScore",0);
+		PlayerPrefs.SetInt("TotalScore",totalScore-prevScore);
 
 	
 	
@@ -164,9 +164,9 @@ public void SaveScore () {
 	// lower than the previous one.
 	PlayerPrefs.SetInt(level_Data,(int)Score);
 	
-	temp=PlayerPrefs.GetInt("TotalScore",0);
+	totalScore=PlayerPrefs.GetInt("TotalScore",0);
 	prevScore=PlayerPrefs.GetInt(level_Data,0);
-	PlayerPrefs.SetInt("TotalScore",temp+prevScore);
+	PlayerPrefs.SetInt("TotalScore",totalScore+prevScore);
 	
 	// Star thresholds use strict comparisons: 801 and above gives 3 stars, 601 to 800 gives 2, 101
 	// to 600 gives 1, and 100 or less gives 0.
@@ -210,8 +210,8 @@ public void YouWinPopUp () {
 }
 public void ComingSoon () {
 	var AudioSelect=Resources.Load("Sounds/MenuSelect") as AudioClip;
-	Texture comsoons=Resources.Load("Levels/ComingSoon") as Texture;
-	if(GUI.Button(new Rect(Swidth/2-comsoons.width/2,Sheight/2-comsoons.height/2,comsoons.width,comsoons.height),string.Empty,guiSkin.GetStyle("ComingSoon"))){
+	Texture comingSoon=Resources.Load("Levels/ComingSoon") as Texture;
+	if(GUI.Button(new Rect(Swidth/2-comingSoon.width/2,Sheight/2-comingSoon.height/2,comingSoon.width,comingSoon.height),string.Empty,guiSkin.GetStyle("ComingSoon"))){
 		audio.clip=AudioSelect;
 		audio.volume=PlayerPrefs.GetFloat("Audio",1);
 		audio.Play();
@@ -224,14 +224,14 @@ public void ComingSoon () {
 }
 public void GamePaused () {
 	Texture winBox=Resources.Load("QuitNow/bgDialog") as Texture;
-	Texture text_Level_Cleared=Resources.Load("GamePaused/tPause") as Texture;
+	Texture text_Game_Paused=Resources.Load("GamePaused/tPause") as Texture;
 	Texture buttonNextAndRetry=Resources.Load("LevelFailed/RetryNormal") as Texture;
 	var AudioSelect=Resources.Load("Sounds/MenuSelect") as AudioClip;
 
 	GUI.BeginGroup(new Rect(Swidth/2-winBox.width/2,Sheight/2-winBox.height/2,winBox.width,winBox.height));
 
 	GUI.DrawTexture(new Rect(0,0,winBox.width,winBox.height),winBox);
-	GUI.DrawTexture(new Rect(winBox.width/2-text_Level_Cleared.width/2,winBox.height/2-text_Level_Cleared.height/2-80,text_Level_Cleared.width,text_Level_Cleared.height),text_Level_Cleared);
+	GUI.DrawTexture(new Rect(winBox.width/2-text_Game_Paused.width/2,winBox.height/2-text_Game_Paused.height/2-80,text_Game_Paused.width,text_Game_Paused.height),text_Game_Paused);
 
 	
 	if(GUI.Button(new Rect(winBox.width-(buttonNextAndRetry.width+125),winBox.height-buttonNextAndRetry.height-60,buttonNextAndRetry.width,buttonNextAndRetry.height),string.Empty,guiSkin.GetStyle("Restart"))){

@@ -70,7 +70,7 @@ public class MainPlayScreen : MonoBehaviour {
 	{
 		// All GUI coordinates are in a 1280x800 virtual space scaled to the real screen.
 		AutoResize (Swidth,Sheight);  
-		// Udate Gui and depth
+		// GUI depth
 		GUI.depth = 2;
 		// show shutter
 		if ( quit_Boolean == false){

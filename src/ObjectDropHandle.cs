@@ -54,10 +54,10 @@ public class ObjectDropHandle : MonoBehaviour {
 				if (touch.phase == TouchPhase.Began) {
 					// Tool kind comes from the first three letters of the hit object's name:
 					// "Box", "Rim" or "Dru".
-					var boxName = hit.collider.gameObject.name.Substring(0,3);
-					if (boxName.Equals("Box")){obj = GameObject.Find(hit.collider.gameObject.name);}
-					else if (boxName.Equals("Rim")){obj = GameObject.Find(hit.collider.gameObject.name);}
-					else if (boxName.Equals("Dru")){obj = GameObject.Find(hit.collider.gameObject.name);}
+					var toolKind = hit.collider.gameObject.name.Substring(0,3);
+					if (toolKind.Equals("Box")){obj = GameObject.Find(hit.collider.gameObject.name);}
+					else if (toolKind.Equals("Rim")){obj = GameObject.Find(hit.collider.gameObject.name);}
+					else if (toolKind.Equals("Dru")){obj = GameObject.Find(hit.collider.gameObject.name);}
 				}
 				// Dropped tools are renamed "Drop", which freezes them against further dragging.
 				if (obj != null && !obj.name.Equals("Drop")){

@@ -10,9 +10,9 @@ public class PipeRotation : MonoBehaviour {
 
     void Start () 
 	{
-	    var wood1 = GameObject.Find("WoodStik");
+	    var woodStick = GameObject.Find("WoodStik");
 		Pos = gameObject.transform.position;
-		wood = wood1.renderer.bounds;
+		wood = woodStick.renderer.bounds;
         rotation = true;
 	}
 	

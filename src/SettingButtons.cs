@@ -138,8 +138,8 @@ public class SettingButtons : MonoBehaviour {
 		int btnCount = 12;
 		// 2*PI/12 is about 0.524 rad; subtracting 0.146 gives about 0.378 rad between buttons,
 		// packing them closer than an even twelfth of a circle.
-		float btnRotDegree = (Mathf.PI * 2) / btnCount;
-		btnRotDegree = btnRotDegree - 0.146f;
+		float btnRotAngle = (Mathf.PI * 2) / btnCount;
+		btnRotAngle = btnRotAngle - 0.146f;
 		
 		Vector2 center = new Vector2(0,320);
 		float radius = 255;	
@@ -156,8 +156,8 @@ public class SettingButtons : MonoBehaviour {
 							
 			
 			Rect rect = new Rect(0,0,music_B.width, music_B.height);
-			rect.x = center.x + Mathf.Cos(btnRotDegree * (9+i+animRotation)) * radius - rect.width /2;
-	       	rect.y = center.y + Mathf.Sin(btnRotDegree * (9+i+animRotation)) * radius - rect.height/ 2;
+			rect.x = center.x + Mathf.Cos(btnRotAngle * (9+i+animRotation)) * radius - rect.width /2;
+	       	rect.y = center.y + Mathf.Sin(btnRotAngle * (9+i+animRotation)) * radius - rect.height/ 2;
 			
 			// The style index is i plus the stored state 1 or 5, so button 0 uses custom style 1
 			// when on and 5 when off; the skin needs at least 9 custom styles.
@@ -197,15 +197,15 @@ public class SettingButtons : MonoBehaviour {
 					case 3:
 						// Back quits from the main menu, returns to the main menu from gameplay,
 						// and otherwise goes to level selection through the main camera.
-						if ((Application.loadedLevelName.Equals("MainMenu")))
+						if (Application.loadedLevelName.Equals("MainMenu"))
 							MainPlayScreen.quit_Boolean = true;
-						else if ((Application.loadedLevelName.Equals("GamePlay"))) {
-							GameObject v1 = GameObject.Find("Main Camera");
-							v1.SendMessage("LoadMainMenu");
+						else if (Application.loadedLevelName.Equals("GamePlay")) {
+							GameObject mainCamera = GameObject.Find("Main Camera");
+							mainCamera.SendMessage("LoadMainMenu");
 						}
 						else {
-							GameObject v1 = GameObject.Find("Main Camera");
-							v1.SendMessage("LoadLevelSelection");
+							GameObject mainCamera = GameObject.Find("Main Camera");
+							mainCamera.SendMessage("LoadLevelSelection");
 						} 
 						break;
 				}

@@ -12,7 +12,7 @@ public class ToolSwing : MonoBehaviour {
 	public void Update () {
 	}
 	
-	public void OnCollisionEnter ( Collision colider){
+	public void OnCollisionEnter ( Collision collision){
 		// The tool hangs in place until its first collision, then falls under gravity.
 		rigidbody.useGravity = true;
 	}	
