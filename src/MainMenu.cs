@@ -54,7 +54,7 @@ public void Update () {
 		// The opening animation runs Lerp with t from 0 upward; Lerp clamps t at 1, so the
 		// shutters come to rest at -410 and 800.
 		shutY1=Mathf.Lerp(-11,-410,animTime);
-		shutY2=Mathf.Lerp(Sheight/2,800,animTime);
+		shutY2=Mathf.Lerp(Sheight/2,Sheight,animTime);
 	}else StartCoroutine(ShutterCollision());
 	
 	var BgMusic=GameObject.Find("BgMusicGamePlay");
@@ -335,7 +335,7 @@ public IEnumerator ShutterCollision () {
 				audio.Play();
 			animTime+=Time.deltaTime*closingSpeed;
 			shutY1=Mathf.Lerp(-410,-11,animTime);
-			shutY2=Mathf.Lerp(800,Sheight/2,animTime);
+			shutY2=Mathf.Lerp(Sheight,Sheight/2,animTime);
 			// The close is finished once Lerp has clamped t at 1, because only then does shutY1
 			// reach exactly -11.
 			if(shutY1>=-11){

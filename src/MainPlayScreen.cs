@@ -59,7 +59,7 @@ public class MainPlayScreen : MonoBehaviour {
 		if (boolShut){
 			animTime+=Time.deltaTime*animSpeed;
 			shutY1 = Mathf.Lerp(-11,-410,animTime);
-			shutY2 = Mathf.Lerp(Sheight/2,800,animTime);
+			shutY2 = Mathf.Lerp(Sheight/2,Sheight,animTime);
 		}else StartCoroutine(ShutterCollision());
 		
 		var obj = GameObject.Find("BgMusic");
@@ -115,7 +115,7 @@ public class MainPlayScreen : MonoBehaviour {
 			// At closingSpeed 6 each stage takes about 1/6 s.
 			animTime+=Time.deltaTime*closingSpeed;
 			shutY1 = Mathf.Lerp(-410,-11,animTime);
-			shutY2 = Mathf.Lerp(800,Sheight/2,animTime);
+			shutY2 = Mathf.Lerp(Sheight,Sheight/2,animTime);
 			if (shutY1 >= -11){
 				colTime = 0;
 				colCount += 1;
